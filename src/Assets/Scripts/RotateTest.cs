@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RotateTest : MonoBehaviour
+{
+    // Update is called once per frame
+    void Update()
+    {
+        float angle = Mathf.Atan2(Input.GetAxisRaw("RightAnalogY"), Input.GetAxisRaw("RightAnalogX"));
+        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, angle * 57.29578f);
+    }
+}
