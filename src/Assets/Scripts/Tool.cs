@@ -41,6 +41,7 @@ public class Tool : MonoBehaviour
     private GameManager gm;
     public Screw currentScrew;
     public bool connectedToPart;
+    private bool endGameStarted;
 
     /// <summary>
     ///     function that returns a bool based off user's input
@@ -138,7 +139,11 @@ public class Tool : MonoBehaviour
     {
         if (currentLayer == layers.Length - 1 && m_MatchingLayerParts.Count == 0)
         {
-            gm.GetComponent<EndGameFade>().EndGameSequence();
+            if (!endGameStarted)
+            {
+                endGameStarted = true;
+                gm.GetComponent<EndGameFade>().EndGameSequence();
+            }
             return;
         }
         if (m_MatchingLayerParts.Count == 0)
