@@ -43,8 +43,8 @@ public class JobTests
     static float Angle(string name) => Find(name).transform.eulerAngles.z;
     static float Alpha(string name) => Find(name).GetComponent<SpriteRenderer>().color.a;
     static float Degrees(Vector3 v) => (Mathf.Atan2(v.y, v.x) * 57.29578f + 360f) % 360f;
-    static object Field(object component, string name) => component.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
-    static float Speed() => ((Vector3)typeof(Tool).GetField("velocity", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Find("Screwdriver").GetComponent<Screwdriver>())).x;
+    static object Field(object component, System.Type type, string name) => type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
+    static float Speed() => ((Vector3)Field(Find("Screwdriver").GetComponent<Screwdriver>(), typeof(Tool), "velocity")).x;
 
     [Fact]
     public void LeftStickSpeedsUpOverAccelerationTimeAndSlowsOverDecelerationTime()
@@ -98,7 +98,7 @@ public class JobTests
         Load("Main Scene");
         Play(ToScrew1);
         Play(CounterClockwise);
-        Assert.Equal(2, Field(Find("Screw 1").GetComponent<Screw>(), "turnsRemaining"));
+        Assert.Equal(2, Field(Find("Screw 1").GetComponent<Screw>(), typeof(Screw), "turnsRemaining"));
         Assert.NotEqual(0f, Angle("Screw 1"));
         Play(CounterClockwise);
         Assert.False(Find("Screw 1").activeSelf);
@@ -113,7 +113,7 @@ public class JobTests
         Load("Main Scene");
         Play(ToScrew1);
         Play(Clockwise.Select(line => line + " RightTrigger=1").ToArray());
-        Assert.Equal(4, Field(Find("Screw 1").GetComponent<Screw>(), "turnsRemaining"));
+        Assert.Equal(4, Field(Find("Screw 1").GetComponent<Screw>(), typeof(Screw), "turnsRemaining"));
         Assert.True(Find("Screw 1").activeSelf);
     }
 
@@ -163,9 +163,10 @@ public class JobTests
     {
         Load("Main Scene");
         Play("1");
-        float[] before = new[] { "Hour Pointer", "Minute Pointer", "Second Pointer" }.Select(Angle).ToArray();
+        string[] hands = { "Hour Pointer", "Minute Pointer", "Second Pointer" };
+        float[] before = hands.Select(Angle).ToArray();
         Play("1");
-        float[] after = new[] { "Hour Pointer", "Minute Pointer", "Second Pointer" }.Select(Angle).ToArray();
+        float[] after = hands.Select(Angle).ToArray();
         for (int i = 0; i < 3; i++)
         {
             Assert.InRange((before[i] - after[i] + 360f) % 360f, 80f * 0.02f - 0.001f, 380f * 0.02f);
