@@ -26,12 +26,13 @@ public class JobTests
         }
     }
 
-    /// Snaps onto each screw of a layer in turn and gives it two counter-clockwise turns.
+    /// Snaps onto each screw of a layer in turn and gives it three counter-clockwise turns.
     static void Unscrew(params string[] moves)
     {
         foreach (string move in moves)
         {
             Play(move);
+            Play(CounterClockwise);
             Play(CounterClockwise);
             Play(CounterClockwise);
         }
@@ -100,6 +101,9 @@ public class JobTests
         Play(CounterClockwise);
         Assert.Equal(2, Field(Find("Screw 1").GetComponent<Screw>(), typeof(Screw), "turnsRemaining"));
         Assert.NotEqual(0f, Angle("Screw 1"));
+        Play(CounterClockwise);
+        Assert.Equal(1, Field(Find("Screw 1").GetComponent<Screw>(), typeof(Screw), "turnsRemaining"));
+        Assert.True(Find("Screw 1").activeSelf);
         Play(CounterClockwise);
         Assert.False(Find("Screw 1").activeSelf);
         Assert.False(Find("Screw 1").GetComponent<Screw>().usable);

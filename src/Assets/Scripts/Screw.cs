@@ -29,8 +29,8 @@ public class Screw : Parts
         }
     }
 
-    public void Turn()
+    public void Turn(int turns)
     {
-        turnsRemaining += screwdriver.GetComponent<Screwdriver>().counter;
+        turnsRemaining += turns;
     }
 }

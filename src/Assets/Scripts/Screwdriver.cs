@@ -97,11 +97,12 @@ public class Screwdriver : Tool
 
             if (currentSequence == clockwiseSequence || currentSequence == counterClockwiseSequence)
             {
+                int turn = currentSequence == clockwiseSequence ? 1 : -1;
                 currentSequence = "";
 
                 if (currentScrew != null)
                 {
-                    currentScrew.Turn();
+                    currentScrew.Turn(turn);
                 }
             }
             Debug.Log(counter);
