@@ -75,6 +75,9 @@ public class JobTests
         Assert.Equal(135f, Angle("Screwdriver"), 3);
         Play("40 Horizontal=-1 Vertical=-1");
         Assert.Equal(Degrees(Position("Screw 1") - Position("Screwdriver")), Angle("Screwdriver"), 3);
+        Find("Screw 1").GetComponent<SpriteRenderer>().sortingLayerName = "Layer2";
+        Play("1");
+        Assert.Equal(Degrees(Position("Screw 2") - Position("Screwdriver")), Angle("Screwdriver"), 3);
     }
 
     [Fact]

@@ -112,7 +112,7 @@ public class Tool : MonoBehaviour
 
         if (matchingLayers.Count > 0)
         {
-            foreach (Parts parts in matchingLayers)
+            foreach (Parts parts in matchingLayers.ToList())
             {
                 if (parts.GetComponent<Parts>().usable == false)
                 {
