@@ -186,9 +186,9 @@ public class JobTests
             now = System.DateTime.Now;
             Play("1");
         } while (System.DateTime.Now.Second != now.Second);
-        Assert.Equal(now.Hour % 12 * 30f + now.Minute * 0.5f, Angle("Hour Pointer"), 3);
-        Assert.Equal(now.Minute * 6f + now.Second * 0.1f, Angle("Minute Pointer"), 3);
-        Assert.Equal(now.Second * 6f, Angle("Second Pointer"), 3);
+        Assert.Equal((360f - (now.Hour % 12 * 30f + now.Minute * 0.5f)) % 360f, Angle("Hour Pointer"), 3);
+        Assert.Equal((360f - (now.Minute * 6f + now.Second * 0.1f)) % 360f, Angle("Minute Pointer"), 3);
+        Assert.Equal((360f - now.Second * 6f) % 360f, Angle("Second Pointer"), 3);
     }
 
     [Fact]

@@ -36,9 +36,9 @@ public class ClockTime : MonoBehaviour
         int minutes = System.DateTime.Now.Minute;
         int seconds = System.DateTime.Now.Second;
 
-        float hourAngle = (hours * 30f + minutes * 0.5f);
-        float minutesAngle = (minutes * 6f + 0.10f * seconds);
-        float secondsAngle = (seconds * 6f);
+        float hourAngle = -(hours * 30f + minutes * 0.5f);
+        float minutesAngle = -(minutes * 6f + 0.10f * seconds);
+        float secondsAngle = -(seconds * 6f);
 
         if (isBroken == true)
         {
