@@ -43,7 +43,7 @@ public class JobTests
     static Vector3 Position(string name) => Find(name).transform.position;
     static float Angle(string name) => Find(name).transform.eulerAngles.z;
     static float Alpha(string name) => Find(name).GetComponent<SpriteRenderer>().color.a;
-    static float Degrees(Vector3 v) => (Mathf.Atan2(v.y, v.x) * 57.29578f + 360f) % 360f;
+    static float Degrees(Vector3 v) => (Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg + 360f) % 360f;
     static object Field(object component, System.Type type, string name) => type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
     static float Speed() => ((Vector3)Field(Find("Screwdriver").GetComponent<Screwdriver>(), typeof(Tool), "velocity")).x;
 

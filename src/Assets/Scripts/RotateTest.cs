@@ -6,6 +6,6 @@ public class RotateTest : MonoBehaviour
     void Update()
     {
         float angle = Mathf.Atan2(Input.GetAxisRaw("RightAnalogY"), Input.GetAxisRaw("RightAnalogX"));
-        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, angle * 57.29578f);
+        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, angle * Mathf.Rad2Deg);
     }
 }

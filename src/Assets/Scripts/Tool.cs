@@ -164,8 +164,8 @@ public class Tool : MonoBehaviour
         if (m_MatchingLayerParts.Count > 0)
         {
             Vector3 facingTowards = m_MatchingLayerParts[0].transform.position - transform.position;
-            float angle = Mathf.Atan2(facingTowards.y, facingTowards.x);;
-            transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, angle *  57.29578f);
+            float angle = Mathf.Atan2(facingTowards.y, facingTowards.x);
+            transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, angle * Mathf.Rad2Deg);
         }
     }
 
