@@ -35,7 +35,7 @@ public class Screwdriver : Tool
             {
                 return;
             }
-            currentScrew.GetComponent<Screw>().spinning = true;
+            currentScrew.spinning = true;
         }
 
         LayerCheck();

@@ -114,7 +114,7 @@ public class Tool : MonoBehaviour
         {
             foreach (Parts parts in matchingLayers.ToList())
             {
-                if (parts.GetComponent<Parts>().usable == false)
+                if (parts.usable == false)
                 {
                     matchingLayers.Remove(parts);
                     return;
