@@ -108,25 +108,21 @@ public class Tool : MonoBehaviour
             }
         }
 
-        List<Parts> matchingLayers = m_MatchingLayerParts;
-
-        if (matchingLayers.Count > 0)
+        if (m_MatchingLayerParts.Count > 0)
         {
-            foreach (Parts parts in matchingLayers.ToList())
+            foreach (Parts parts in m_MatchingLayerParts.ToList())
             {
                 if (parts.usable == false)
                 {
-                    matchingLayers.Remove(parts);
+                    m_MatchingLayerParts.Remove(parts);
                     return;
                 }
 
                 if (parts.GetComponent<SpriteRenderer>().sortingLayerName != GetComponent<SpriteRenderer>().sortingLayerName)
                 {
-                    matchingLayers.Remove(parts);
+                    m_MatchingLayerParts.Remove(parts);
                 }
             }
-
-            m_MatchingLayerParts = matchingLayers;
         }
 
         m_MatchingLayerParts = m_MatchingLayerParts.OrderBy(x => (transform.position - x.transform.position).sqrMagnitude).ToList();
