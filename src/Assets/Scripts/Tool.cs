@@ -98,29 +98,29 @@ public class Tool : MonoBehaviour
     /// </summary>
     public void SortParts()
     {
-        foreach (Parts parts in m_parts)
+        foreach (Parts part in m_parts)
         {
-            if (parts.GetComponent<SpriteRenderer>().sortingLayerName == GetComponent<SpriteRenderer>().sortingLayerName
-                && parts.usable == true
-                && !m_MatchingLayerParts.Contains(parts))
+            if (part.GetComponent<SpriteRenderer>().sortingLayerName == GetComponent<SpriteRenderer>().sortingLayerName
+                && part.usable == true
+                && !m_MatchingLayerParts.Contains(part))
             {
-                m_MatchingLayerParts.Add(parts);
+                m_MatchingLayerParts.Add(part);
             }
         }
 
         if (m_MatchingLayerParts.Count > 0)
         {
-            foreach (Parts parts in m_MatchingLayerParts.ToList())
+            foreach (Parts part in m_MatchingLayerParts.ToList())
             {
-                if (parts.usable == false)
+                if (part.usable == false)
                 {
-                    m_MatchingLayerParts.Remove(parts);
+                    m_MatchingLayerParts.Remove(part);
                     return;
                 }
 
-                if (parts.GetComponent<SpriteRenderer>().sortingLayerName != GetComponent<SpriteRenderer>().sortingLayerName)
+                if (part.GetComponent<SpriteRenderer>().sortingLayerName != GetComponent<SpriteRenderer>().sortingLayerName)
                 {
-                    m_MatchingLayerParts.Remove(parts);
+                    m_MatchingLayerParts.Remove(part);
                 }
             }
         }
