@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MovingClockTest : MonoBehaviour
 {
-    bool mouseHover;
+    bool dragging;
     Vector3 mousePosition;
 
     // Update is called once per frame
@@ -10,7 +10,7 @@ public class MovingClockTest : MonoBehaviour
     {
         mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-        if (mouseHover == true)
+        if (dragging == true)
         {
             transform.position = new Vector3(mousePosition.x, mousePosition.y, transform.position.z);
         }
@@ -18,11 +18,11 @@ public class MovingClockTest : MonoBehaviour
 
     private void OnMouseDown()
     {
-        mouseHover = true;
+        dragging = true;
     }
 
     private void OnMouseUp()
     {
-        mouseHover = false;
+        dragging = false;
     }
 }
